@@ -105,6 +105,7 @@ public class GameManagerbootle : MonoBehaviour
             Time.timeScale = 1;
            bottlecounter =12;
         }
+        bottleleft.text = bottlecounter.ToString();
 
         
     }

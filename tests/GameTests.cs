@@ -102,14 +102,16 @@ public class GameTests
     }
 
     [Fact]
-    public void EachLevelCountsItsOwnTimeDownAsMinutesAndSeconds()
+    public void EachLevelShowsItsBottleTargetAndCountsItsOwnTimeDownAsMinutesAndSeconds()
     {
         var times = new[] { "00:59", "01:09", "00:59", "00:59", "01:19", "00:59", "01:09", "00:59", "00:59", "00:59" };
+        var bottles = new[] { 6, 14, 5, 8, 6, 12, 5, 7, 8, 12 };
         for (int level = 1; level <= 10; level++)
         {
             OpenLevel(level + 1);
             Assert.Equal("level" + level, Engine.SceneName);
             Assert.Equal("Timer=" + times[level - 1], Token("Timer="));
+            Assert.Equal("Bottles=" + bottles[level - 1], Token("Bottles="));
         }
 
         OpenLevel(3);
