@@ -37,7 +37,7 @@ namespace UnityEngine
         public void SetActiveRecursively(bool state)
         {
             SetActive(state);
-            foreach (var child in Engine.objects.Where(o => o.parent == this).ToList())
+            foreach (var child in Engine.objects.Where(o => o.parent == this))
                 child.SetActiveRecursively(state);
         }
 

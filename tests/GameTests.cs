@@ -35,7 +35,7 @@ public class GameTests
     static GameManagerbootle Manager() =>
         Engine.Objects.Select(o => o.GetComponent<GameManagerbootle>()).First(m => m);
 
-    static string Token(string prefix) => Shown().Single(w => w.StartsWith(prefix));
+    static string Token(string prefix, params string[] lines) => Shown(lines).Single(w => w.StartsWith(prefix));
 
     static void OpenLevel(int scene)
     {
@@ -59,8 +59,7 @@ public class GameTests
         Assert.Equal(new[] { "Ad shown: native large", "Ad removed: native small top middle" }, Logged().Take(2));
 
         Shown("click More", "click Rate");
-        var pages = Logged();
-        Assert.Equal(2, pages.Distinct().Count(l => l.StartsWith("OpenURL https://play.google.com/store/apps/")));
+        Assert.Equal(2, Logged().Distinct().Count(l => l.StartsWith("OpenURL https://play.google.com/store/apps/")));
 
         var shown = Shown("click SoundOn");
         Assert.DoesNotContain("Music", shown);
@@ -115,8 +114,8 @@ public class GameTests
         }
 
         OpenLevel(3);
-        Assert.Equal("Timer=00:59", Shown("wait 10").Single(w => w.StartsWith("Timer=")));
-        Assert.Equal("Bottles=13", Shown("click Bottle").Single(w => w.StartsWith("Bottles=")));
+        Assert.Equal("Timer=00:59", Token("Timer=", "wait 10"));
+        Assert.Equal("Bottles=13", Token("Bottles=", "click Bottle"));
     }
 
     [Fact]
