@@ -46,7 +46,9 @@ public static class Host
                 Engine.Frame(FrameLength);
         else
             Console.WriteLine("Type `click NAME` or `wait SECONDS`.");
-        Engine.Frame(FrameLength);
+        // A scene that this frame opens is shown after its own first frame, as in Unity.
+        if (Engine.Frame(FrameLength))
+            Engine.Frame(FrameLength);
     }
 
     /// <summary>The scene's index and name, then each object shown, with its text, lock or slider value.</summary>

@@ -180,9 +180,10 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs one frame: each active behaviour's Start once before its first Update, every Update, the
-        /// coroutines, the asynchronous load, and last the scene load that the frame asked for.
+        /// coroutines, the asynchronous load, and last the scene load that the frame asked for. Tells whether
+        /// it loaded a scene.
         /// </summary>
-        public static void Frame(float seconds)
+        public static bool Frame(float seconds)
         {
             Time.deltaTime = seconds * Time.timeScale;
             var behaviours = objects.Where(o => o.activeInHierarchy)
@@ -199,8 +200,10 @@ namespace UnityEngine
                     Resume(routine);
             if (loading != null && (loading.progress += 1f / AsyncFrames) >= 1)
                 pending = loading.scene;
-            if (pending >= 0)
-                Load(pending);
+            if (pending < 0)
+                return false;
+            Load(pending);
+            return true;
         }
 
         internal static void Resume(Routine routine)

@@ -90,7 +90,7 @@ public class GameTests
     {
         Assert.Contains("Progress=0", Shown("click Play", "click Level1"));
         Assert.Equal(1, PlayerPrefs.GetInt("leveno"));
-        Assert.Contains("Progress=0.25", Shown("wait 0", "wait 0"));
+        Assert.Contains("Progress=0.25", Shown("wait 0"));
         Shown("wait 0.5");
         Assert.Equal("level1", Engine.SceneName);
 
