@@ -105,7 +105,7 @@ namespace UnityEngine
 
         public static AsyncOperation LoadLevelAsync(string levelName) => Engine.LoadAsync(levelName);
 
-        public static void Quit() => Engine.quit = true;
+        public static void Quit() => Engine.HasQuit = true;
 
         /// <summary>There is no browser: the address is printed.</summary>
         public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
@@ -154,7 +154,6 @@ namespace UnityEngine
         static Action<int> build;
         static AsyncOperation loading;
         internal static int pending;
-        internal static bool quit;
 
         internal class Routine
         {
@@ -164,7 +163,7 @@ namespace UnityEngine
 
         public static IReadOnlyList<GameObject> Objects => objects;
 
-        public static bool HasQuit => quit;
+        public static bool HasQuit { get; internal set; }
 
         public static string SceneName => buildOrder[Application.loadedLevel];
 
@@ -174,7 +173,7 @@ namespace UnityEngine
             buildOrder = scenes;
             build = builder;
             Time.timeScale = 1;
-            quit = false;
+            HasQuit = false;
             Load(0);
         }
 
