@@ -113,7 +113,7 @@ public class GameManagerbootle : MonoBehaviour
     {
         // Completion needs bottlecounter to be exactly 0. levelcheck latches so the ads and menu
         // fire only once per scene.
-        if ((Application.loadedLevel == 2) && (bottlecounter == 0) && levelcheck == false)
+        if ((Application.loadedLevel == 1 || Application.loadedLevel == 2 || Application.loadedLevel == 11) && (bottlecounter == 0) && levelcheck == false)
         {
             AdsManager.Instance.nativeaddMediumLeftTop();
             AdsManager.Instance.nativeaddMediumRightTop();

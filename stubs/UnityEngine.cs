@@ -199,6 +199,11 @@ namespace UnityEngine
                     Resume(routine);
             if (loading != null && (loading.progress += 1f / AsyncFrames) >= 1)
                 pending = loading.scene;
+            if (pending >= buildOrder.Length)
+            {
+                Debug.Log("Scene " + pending + " couldn't be loaded: it is not in the build order");
+                pending = -1;
+            }
             if (pending < 0)
                 return false;
             Load(pending);

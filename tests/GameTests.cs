@@ -129,6 +129,10 @@ public class GameTests
         Assert.Equal(1, Time.timeScale);
         Shown("wait 2");
         Assert.Equal(0, Time.timeScale);
+
+        OpenLevel(11);
+        ClearLevel();
+        Assert.Contains("LevelComplete", Shown());
     }
 
     [Fact]
