@@ -215,8 +215,9 @@ public class GameManagerbootle : MonoBehaviour
         float minutes = Mathf.Floor(TimeLeft / 60);
         float seconds = Mathf.Floor(TimeLeft - minutes * 60);
         timer.text = string.Format("{00:00}:{01:00}", minutes, seconds);
-        // On time-out, menu 3 opens, menu 1 is hidden and time is frozen.
-        if (TimeLeft <= 0)
+        // On time-out, menu 3 opens, menu 1 is hidden and time is frozen. TimeLeft is then held at 0, so
+        // the frozen clock does not request the ads and the menu again every frame.
+        if (TimeLeft < 0)
         {
             AdsManager.Instance.nativeaddMediumLeftTop();
             AdsManager.Instance.nativeaddMediumRightTop();
@@ -226,6 +227,7 @@ public class GameManagerbootle : MonoBehaviour
             // the label is forced to zero.
             timer.text = "00:00";
             UnloadPopup(1);
+            TimeLeft = 0;
         }
     }
     public void BottleCount()

@@ -149,6 +149,9 @@ public class GameTests
         Assert.Contains("GameOver", shown);
         Assert.Contains("Timer=00:00", shown);
         Assert.Equal(0, Time.timeScale);
+        Logged();
+        Assert.Contains("Timer=00:00", Shown("wait 1"));
+        Assert.Empty(Logged());
 
         Shown("click PlayAgain", "wait 0");
         Assert.NotSame(manager, Manager());
