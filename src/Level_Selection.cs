@@ -11,16 +11,16 @@ public class Level_Selection : MonoBehaviour
     void Start()
     {
         level_no = 1;
-        // Marking level 1 complete on every start keeps the first button open, even when nothing
-        // has been saved yet.
+        // Level 1's own key is marked complete on every start. The buttons read the count of cleared
+        // levels that nextlevel saves, and a count not saved yet reads as 0, which opens the first one.
         PlayerPrefs.SetInt("_Level_Comp_" + level_no, 1);
         Debug.Log("Value of player pref in start is this ");
         Debug.Log(PlayerPrefs.GetInt("_Level_Comp_" + level_no));
-        // Button i is unlocked by key _Level_Comp_(i+1), so the array order must match the level
-        // order.
+        // Button i (level i+1) is unlocked once the count _Level_Comp_ reaches i, so the array order
+        // must match the level order.
         for (int i = 0; i < mybutton.Length; i++)
         {
-            if (PlayerPrefs.GetInt("_Level_Comp_" + level_no) == 1)
+            if (PlayerPrefs.GetInt("_Level_Comp_") >= level_no - 1)
             {
                 mybutton[i].interactable = true;
 

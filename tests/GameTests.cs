@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The jobs of the game, typed into the host's own scenes as a player would.</summary>
@@ -83,6 +84,11 @@ public class GameTests
         Assert.Contains("Level1", shown);
         Assert.Contains("Level3", shown);
         Assert.Contains("Level4(locked)", shown);
+
+        var selection = new GameObject("LevelSelection").AddComponent<Level_Selection>();
+        selection.mybutton = Enumerable.Range(1, 4).Select(n => new GameObject("Choose" + n).AddComponent<Button>()).ToArray();
+        Shown("wait 0");
+        Assert.Equal(new[] { true, true, true, false }, selection.mybutton.Select(b => b.interactable));
     }
 
     [Fact]
