@@ -101,7 +101,7 @@ namespace UnityEngine
         public static int loadedLevel { get; internal set; }
 
         /// <summary>Takes effect at the end of the frame, as in Unity.</summary>
-        public static void LoadLevel(int index) => Engine.pending = index;
+        public static void LoadLevel(int index) => Engine.LoadAtEndOfFrame(index);
 
         public static AsyncOperation LoadLevelAsync(string levelName) => Engine.LoadAsync(levelName);
 
@@ -153,7 +153,7 @@ namespace UnityEngine
         static string[] buildOrder;
         static Action<int> build;
         static AsyncOperation loading;
-        internal static int pending;
+        static int pending;
 
         internal class Routine
         {
@@ -199,11 +199,6 @@ namespace UnityEngine
                     Resume(routine);
             if (loading != null && (loading.progress += 1f / AsyncFrames) >= 1)
                 pending = loading.scene;
-            if (pending >= buildOrder.Length)
-            {
-                Debug.Log("Scene " + pending + " couldn't be loaded: it is not in the build order");
-                pending = -1;
-            }
             if (pending < 0)
                 return false;
             Load(pending);
@@ -217,6 +212,15 @@ namespace UnityEngine
                 return;
             routine.wait = routine.body.Current is WaitForSeconds w ? w.seconds : 0;
             routines.Add(routine);
+        }
+
+        /// <summary>An index that is not in the build order loads nothing, as in Unity.</summary>
+        internal static void LoadAtEndOfFrame(int index)
+        {
+            if (index < buildOrder.Length)
+                pending = index;
+            else
+                Debug.Log("Scene " + index + " couldn't be loaded: it is not in the build order");
         }
 
         internal static AsyncOperation LoadAsync(string levelName)
