@@ -306,9 +306,9 @@ public class GameManagerbootle : MonoBehaviour
         Menues[Index].SetActiveRecursively(false);
        
     }
-    public void unloadlevel(int level)
+    public void unloadlevel(int Index)
     {
-        Menues[level].SetActiveRecursively(false);
+        Menues[Index].SetActiveRecursively(false);
     }
    public void BtnAction(string Name)
     {
@@ -406,9 +406,9 @@ public class GameManagerbootle : MonoBehaviour
         Time.timeScale = 0;
     }
 
-    public void playsound(int a)
+    public void playsound(int sound)
     {
-        if (a == 1)
+        if (sound == 1)
         {
             Debug.Log("play again called");
             // The AudioSource is added on first use and then reused.
