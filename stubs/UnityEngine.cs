@@ -134,7 +134,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Floor(float f) => (float)Math.Floor(f);
+        public static float Floor(float f) => MathF.Floor(f);
     }
 
     public static class Debug
